@@ -1,0 +1,232 @@
+using System;
+using System.Web;
+using System.Web.Helpers;
+using System.Web.Mvc;
+using Vigilance.DTO;
+using Vigilance.Service.UserManagement;
+using System.DirectoryServices.AccountManagement;
+using System.Security.Principal;
+using System.Configuration;
+using System.Web.Hosting;
+using System.Web.Configuration;
+
+namespace Vigilance.Web.Controllers
+{
+    [AllowAnonymous]
+    public class LoginController : Controller
+    {
+        public readonly IUserService _userService;
+        public readonly IWorkContext _iWorkContext;
+
+        public LoginController(IUserService userService, IWorkContext iWorkContext)
+        {
+            _userService = userService;
+            _iWorkContext = iWorkContext;
+        }
+            
+
+        public ActionResult Index()
+        {
+            return View();
+        }
+
+        public ActionResult LoginAccessDenied()
+        {
+            return View();
+        }
+
+        public ActionResult Login()
+        {
+            Session["Check"] = "Yes";
+            return View();
+        }
+
+        public string testAdUserDetail()
+        {
+            return WindowsIdentity.GetCurrent().Name.ToString();            
+        }
+
+
+        public string Test2()
+        {
+            var domain = new PrincipalContext(ContextType.Domain, ConfigurationManager.AppSettings["ADDomain"].ToString());
+            var principal = UserPrincipal.FindByIdentity(domain, WindowsIdentity.GetCurrent().Name);
+
+            string result = "";
+            string AdValueStr = "";
+            Type AdType = typeof(UserPrincipal);
+            System.Reflection.PropertyInfo[] AdProp = AdType.GetProperties();
+            
+            foreach (var obj in AdProp)
+            {
+                result = result + " " + obj +System.Environment.NewLine;                
+            }            
+            return result;
+        }
+
+        public string Test3()
+        {
+            var domain = new PrincipalContext(ContextType.Domain);
+            var principal = UserPrincipal.FindByIdentity(domain, WindowsIdentity.GetCurrent().Name);
+
+            string result = "";
+            object AdValueStr = null;
+            Type AdType = typeof(UserPrincipal);
+            System.Reflection.PropertyInfo[] AdProp = AdType.GetProperties();
+
+            foreach (var obj in AdProp)
+            {
+                result = result + " " + obj.GetValue(principal) + System.Environment.NewLine;              
+            }
+            return result;
+        }
+
+
+        [HttpPost]
+        public ActionResult Login(string EmailID)
+        {
+            if (Convert.ToInt32(WebConfigurationManager.AppSettings["IsADexists"]) == 1)
+            {
+                string userName = WindowsIdentity.GetCurrent().Name.Substring(WindowsIdentity.GetCurrent().Name.LastIndexOf(@"\") + 1);
+
+                if (DoesUserExistInAD(userName))
+                {
+                    UserPrincipal user = UserPrincipal.FindByIdentity(
+                           new PrincipalContext(ContextType.Domain, ConfigurationManager.AppSettings["ADDomain"].ToString()),
+                           IdentityType.SamAccountName,
+                           userName);
+
+                    User UserFound = _userService.GetUserByUserName(userName, EmailID);
+                     
+                    if (UserFound != null)
+                    {
+                        Session["User"] = UserFound;
+                        Session["FullName"] = UserFound.FullName;
+                        Session["UserId"] = UserFound.UserId;
+                        Session["BranchCode"] = _userService.GetBranchCodeByBranchId(UserFound.BranchId ?? 0);
+                        _iWorkContext.AssignUserDataToWorkContext(UserFound);
+
+                        if (Session["BranchCode"].ToString() == "101")
+                        {
+                            return RedirectToAction("Index", "DefaulterSearch");
+                        }
+                        else if (Session["BranchCode"].ToString() == "102")
+                        {
+                            return RedirectToAction("Index", "defaulter");
+                        }
+                        else
+                        {
+                            ViewBag.AccesserrorMessage = "Access Denied";
+                            return RedirectToAction("Login", "Login");
+                        }
+                    }
+
+                        ViewBag.errorMessage = "Email ID doesnot exist";
+                    return View();
+                }                   
+                    Session.Clear();
+                    ViewBag.AccesserrorMessage = "Access Denied";
+                return View();
+            }
+
+            string userNM = EmailID.ToLower() == "admin@portal.example" ? "admin" : "user";
+
+            User UserFound2 = _userService.GetUserByUserName(userNM, EmailID);
+            
+            if (UserFound2 != null)
+            {
+                Session["User"] = UserFound2;
+                Session["FullName"] = UserFound2.FullName;
+                Session["UserId"] = UserFound2.UserId;
+                Session["BranchCode"] = _userService.GetBranchCodeByBranchId(UserFound2.BranchId ?? 0);
+                _iWorkContext.AssignUserDataToWorkContext(UserFound2);
+
+                if (Session["BranchCode"].ToString() == "101")
+                {
+                    return RedirectToAction("Index", "DefaulterSearch");
+                }
+                else if (Session["BranchCode"].ToString() == "102")
+                {
+                    return RedirectToAction("Index", "defaulter");
+                }
+                else
+                {
+                    ViewBag.AccesserrorMessage = "Access Denied";
+                    return RedirectToAction("Login", "Login");
+                }
+            }
+
+            ViewBag.errorMessage = "Email ID doesnot exist";
+            return View();
+        }
+
+        public static bool DoesUserExistInAD(string userName)
+        {
+           
+            try
+            {
+                using (HostingEnvironment.Impersonate())
+                {
+                    using (var ctx = new PrincipalContext(ContextType.Domain, ConfigurationManager.AppSettings["ADDomain"].ToString()))
+                    {
+                        using (var foundUser = UserPrincipal.FindByIdentity(ctx, IdentityType.SamAccountName, userName))
+                        {
+                            return foundUser != null;
+                        }
+                    }
+                }
+            }
+            catch { }
+
+            return false;
+        }
+
+        public static UserPrincipal ADUserDetails(string userName)
+        {
+            try
+            {
+                using (HostingEnvironment.Impersonate())
+                {
+                    using (var ctx = new PrincipalContext(ContextType.Domain, ConfigurationManager.AppSettings["ADDomain"].ToString()))
+                    {
+                        using (var foundUser = UserPrincipal.FindByIdentity(ctx, IdentityType.SamAccountName, userName))
+                        {
+                            return foundUser;
+                        }
+                    }
+
+                }
+            }
+            catch { }
+
+            return null;
+        }
+
+        public string ADUserDetails()
+        {
+            string userName = WindowsIdentity.GetCurrent().Name.Substring(WindowsIdentity.GetCurrent().Name.LastIndexOf(@"\") + 1);
+
+            UserPrincipal user = UserPrincipal.FindByIdentity(
+                    new PrincipalContext(ContextType.Domain, ConfigurationManager.AppSettings["ADDomain"].ToString()),
+                    IdentityType.SamAccountName,
+                    userName);
+
+            return "Display Name: " + user.DisplayName.ToString() +
+                 "<br />Given Name: " + user.GivenName.ToString() +
+                 "<br />Name: " + user.Name.ToString() +
+                 "<br />SAM Account Name: " + user.SamAccountName.ToString() +
+                 "<br />Surname: " + user.Surname.ToString() +
+                 "<br />User Principal Name: " + user.UserPrincipalName.ToString() + "<br />";
+        }
+
+        public ActionResult Logout()
+        {
+            Response.Cookies["tokenCookie"].Expires = DateTime.Now.AddDays(-1);
+            Session["UserId"] = null;
+            Session["Check"] = null;
+            Session.Clear();
+            return RedirectToAction("Login", "Login");
+        }
+    }
+    
+}

@@ -1,0 +1,37 @@
+using System.Linq;
+using Autofac;
+using Autofac.Integration.Mvc;
+using Autofac.Integration.WebApi;
+using Vigilance.Core.Infrastucture.DependencyManagement;
+using Vigilance.Core.Infrastucture;
+using Vigilance.Service.DbHelper;
+using Vigilance.Service.UserManagement;
+using FenroTra.Service.UserManagement;
+
+namespace Vigilance.Web.Infrastructure
+{
+    public class DependencyRegster : IDependencyRegister
+    {
+        public int Order
+        {
+            get
+            {
+                return 0;
+            }
+        }
+
+        public virtual void Register(ContainerBuilder builder, ITypeFinder typeFinder)
+        {
+            builder.RegisterControllers(typeFinder.GetAssemblies().ToArray());
+            builder.RegisterApiControllers(typeFinder.GetAssemblies().ToArray());
+
+            builder.Register<IDbContext>(c => new AppObjectContext()).InstancePerLifetimeScope();
+            builder.RegisterGeneric(typeof(EfRepository<>)).As(typeof(IRepository<>)).InstancePerLifetimeScope();
+
+            builder.RegisterType<EmployeeService>().As<IEmployeeService>().InstancePerLifetimeScope();
+            builder.RegisterType<RoleService>().As<IRoleService>().InstancePerLifetimeScope();
+            builder.RegisterType<PermissionService>().As<IPermissionService>().InstancePerLifetimeScope();
+            builder.RegisterType<UserService>().As<IUserService>().InstancePerLifetimeScope();
+        }
+    }
+}
