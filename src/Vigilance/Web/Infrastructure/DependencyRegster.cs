@@ -6,7 +6,6 @@ using Vigilance.Core.Infrastucture.DependencyManagement;
 using Vigilance.Core.Infrastucture;
 using Vigilance.Service.DbHelper;
 using Vigilance.Service.UserManagement;
-using FenroTra.Service.UserManagement;
 
 namespace Vigilance.Web.Infrastructure
 {
@@ -32,6 +31,7 @@ namespace Vigilance.Web.Infrastructure
             builder.RegisterType<RoleService>().As<IRoleService>().InstancePerLifetimeScope();
             builder.RegisterType<PermissionService>().As<IPermissionService>().InstancePerLifetimeScope();
             builder.RegisterType<UserService>().As<IUserService>().InstancePerLifetimeScope();
+            builder.RegisterType<WorkContext>().As<IWorkContext>().InstancePerLifetimeScope();
         }
     }
 }

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Vigilance.Web.MvcApplication" Language="C#" %>

@@ -1,0 +1,6 @@
+namespace Vigilance.Core.Encryption
+{
+    public interface IEncryption
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Linq;
+
+namespace Vigilance.Service.DbHelper
+{
+    public interface IRepository<T> where T : class
+    {
+        IQueryable<T> Table { get; }
+    }
+}

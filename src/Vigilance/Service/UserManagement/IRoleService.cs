@@ -1,0 +1,6 @@
+namespace Vigilance.Service.UserManagement
+{
+    public interface IRoleService
+    {
+    }
+}
