@@ -23,7 +23,8 @@ class Program
             if (request.HttpMethod == "POST" && request.Url.AbsolutePath == "/token")
             {
                 var form = HttpUtility.ParseQueryString(new StreamReader(request.InputStream).ReadToEnd());
-                var user = users.FirstOrDefault(u => form["grant_type"] == "password" && u[0] == form["username"] && u[1] == form["password"]);
+                var user = form["grant_type"] != "password" ? null
+                    : users.FirstOrDefault(u => u[0] == form["username"] && u[1] == form["password"]);
                 reply = user == null
                     ? "{\"error\":\"invalid_grant\"}"
                     : "{\"access_token\":\"" + NewSecret() + "\",\"token_type\":\"bearer\"}";
