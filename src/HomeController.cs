@@ -70,12 +70,12 @@ namespace Vigilance.Web.Controllers
 
         private RedirectToRouteResult Redirect()
         {
-            IEnumerable<string> scopes = (Session["WorkContext"] as IWorkContext).CurrentPermissions.Select(c => c.SystemName);
+            IEnumerable<string> scopes = (Session["WorkContext"] as IWorkContext)?.CurrentPermissions.Select(c => c.SystemName);
             if (scopes != null)
             {
                 if (scopes.Contains("SUPDashboard"))
                     return RedirectToAction("SupervisorDashboard", "Dashboard");
-                else if (scopes.Contains("BenefitsAnalystDashboard"))
+                else if (scopes.Contains("UserManagement"))
                     return RedirectToAction("Manage", "UserManagement");
                 
                 else if (scopes.Contains("BenefitsAnalystDashboard"))
@@ -125,12 +125,12 @@ namespace Vigilance.Web.Controllers
         }
 
         [HttpPost]
-        public ActionResult UpdatePassword(string password)
+        public ActionResult UpdatePassword(string Email)
         {
             System.Net.Http.HttpClient forgetclient = new HttpClient();
             forgetclient.DefaultRequestHeaders.Accept.Clear();
             forgetclient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            bool temp = forgetclient.GetAsync(Apiurl + "/Api/Employee/SetUserPwdByEmailId?emailId=" + HttpUtility.UrlEncode(password)).Result.Content.ReadAsAsync<bool>().Result;
+            bool temp = forgetclient.GetAsync(Apiurl + "/Api/Employee/SetUserPwdByEmailId?emailId=" + HttpUtility.UrlEncode(Email)).Result.Content.ReadAsAsync<bool>().Result;
             if (temp)
             {
                 ViewBag.pwdUpdatedMessage = "updatedPwd";

@@ -16,11 +16,22 @@ namespace Vigilance.Tests
             return _site.Post("/Home/Index", "UserName", userName, "Password", password);
         }
 
-        [Fact]
-        public void TokenSignInSetsTheCookieAndGoesByPermissions()
+        [Theory]
+        [InlineData("admin@portal.example", "admin", "Admin#2026", "/UserManagement/Manage")]
+        [InlineData("analyst@portal.example", "analyst", "Analyst#2026", "/Dashboard/BenefitsAnalystDashboard")]
+        public void TokenSignInSetsTheCookieAndGoesByPermissions(string email, string userName, string password, string landing)
         {
-            var response = TokenSignIn("admin@portal.example", "admin", "Admin#2026");
-            Assert.Equal("/UserManagement/Manage", Site.Location(response));
+            var response = TokenSignIn(email, userName, password);
+            Assert.Equal(landing, Site.Location(response));
+            Assert.Matches("tokenCookie=[^;]+;", Site.Cookies(response));
+        }
+
+        [Fact]
+        public void TokenSignInAfterSignoutDoesNotFail()
+        {
+            _site.Get("/Home/Signout");
+            var response = _site.Post("/Home/Index", "UserName", "admin", "Password", "Admin#2026");
+            Assert.Equal(System.Net.HttpStatusCode.OK, response.StatusCode);
             Assert.Matches("tokenCookie=[^;]+;", Site.Cookies(response));
         }
 
@@ -37,7 +48,7 @@ namespace Vigilance.Tests
             string password = File.ReadLines(Environment.GetEnvironmentVariable("TOKEN_SERVER_LOG"))
                 .Last(l => l.StartsWith("New password for officer@portal.example: ")).Split(' ').Last();
             Assert.Equal("/QueryBuilder/Index", Site.Location(TokenSignIn("officer@portal.example", "officer", password)));
-            Assert.Contains("password has been updated", Site.Text(_site.Post("/Home/UpdatePassword", "password", "clerk@portal.example")));
+            Assert.Contains("password has been updated", Site.Text(_site.Post("/Home/UpdatePassword", "Email", "clerk@portal.example")));
         }
 
         [Fact]
