@@ -117,7 +117,7 @@ namespace Vigilance.Web.Controllers
                         else
                         {
                             ViewBag.AccesserrorMessage = "Access Denied";
-                            return RedirectToAction("Login", "Login");
+                            return View();
                         }
                     }
 
@@ -152,7 +152,7 @@ namespace Vigilance.Web.Controllers
                 else
                 {
                     ViewBag.AccesserrorMessage = "Access Denied";
-                    return RedirectToAction("Login", "Login");
+                    return View();
                 }
             }
 
@@ -187,14 +187,8 @@ namespace Vigilance.Web.Controllers
             {
                 using (HostingEnvironment.Impersonate())
                 {
-                    using (var ctx = new PrincipalContext(ContextType.Domain, ConfigurationManager.AppSettings["ADDomain"].ToString()))
-                    {
-                        using (var foundUser = UserPrincipal.FindByIdentity(ctx, IdentityType.SamAccountName, userName))
-                        {
-                            return foundUser;
-                        }
-                    }
-
+                    var ctx = new PrincipalContext(ContextType.Domain, ConfigurationManager.AppSettings["ADDomain"].ToString());
+                    return UserPrincipal.FindByIdentity(ctx, IdentityType.SamAccountName, userName);
                 }
             }
             catch { }
@@ -211,12 +205,12 @@ namespace Vigilance.Web.Controllers
                     IdentityType.SamAccountName,
                     userName);
 
-            return "Display Name: " + user.DisplayName.ToString() +
-                 "<br />Given Name: " + user.GivenName.ToString() +
-                 "<br />Name: " + user.Name.ToString() +
-                 "<br />SAM Account Name: " + user.SamAccountName.ToString() +
-                 "<br />Surname: " + user.Surname.ToString() +
-                 "<br />User Principal Name: " + user.UserPrincipalName.ToString() + "<br />";
+            return "Display Name: " + user.DisplayName +
+                 "<br />Given Name: " + user.GivenName +
+                 "<br />Name: " + user.Name +
+                 "<br />SAM Account Name: " + user.SamAccountName +
+                 "<br />Surname: " + user.Surname +
+                 "<br />User Principal Name: " + user.UserPrincipalName + "<br />";
         }
 
         public ActionResult Logout()

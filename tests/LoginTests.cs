@@ -22,12 +22,13 @@ namespace Vigilance.Tests
         [Theory]
         [InlineData("admin@portal.example", "/DefaulterSearch/Index")]
         [InlineData("officer@portal.example", "/defaulter/Index")]
-        [InlineData("clerk@portal.example", "/")]
+        [InlineData("clerk@portal.example", null)]
         public void SignInByEmailGoesByBranch(string email, string landing)
         {
             var response = _site.Post("/Login/Login", "EmailID", email);
-            Assert.Equal(HttpStatusCode.Redirect, response.StatusCode);
             Assert.Equal(landing, Site.Location(response));
+            if (landing == null)
+                Assert.Contains("Access Denied", Site.Text(response));
         }
 
         [Fact]
