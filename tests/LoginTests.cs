@@ -26,6 +26,7 @@ namespace Vigilance.Tests
         public void SignInByEmailGoesByBranch(string email, string landing)
         {
             var response = _site.Post("/Login/Login", "EmailID", email);
+            Assert.Equal(landing == null ? HttpStatusCode.OK : HttpStatusCode.Redirect, response.StatusCode);
             Assert.Equal(landing, Site.Location(response));
             if (landing == null)
                 Assert.Contains("Access Denied", Site.Text(response));
