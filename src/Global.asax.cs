@@ -5,8 +5,8 @@ using System.Web.Mvc;
 using System.Web.Routing;
 using Autofac;
 using Autofac.Integration.Mvc;
-using Vigilance.Core.Infrastucture;
-using Vigilance.Core.Infrastucture.DependencyManagement;
+using Vigilance.Core.Infrastructure;
+using Vigilance.Core.Infrastructure.DependencyManagement;
 
 namespace Vigilance.Web
 {

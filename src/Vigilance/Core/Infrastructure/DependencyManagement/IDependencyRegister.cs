@@ -1,6 +1,6 @@
 using Autofac;
 
-namespace Vigilance.Core.Infrastucture.DependencyManagement
+namespace Vigilance.Core.Infrastructure.DependencyManagement
 {
     public interface IDependencyRegister
     {

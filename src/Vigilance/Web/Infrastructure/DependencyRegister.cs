@@ -2,14 +2,14 @@ using System.Linq;
 using Autofac;
 using Autofac.Integration.Mvc;
 using Autofac.Integration.WebApi;
-using Vigilance.Core.Infrastucture.DependencyManagement;
-using Vigilance.Core.Infrastucture;
+using Vigilance.Core.Infrastructure.DependencyManagement;
+using Vigilance.Core.Infrastructure;
 using Vigilance.Service.DbHelper;
 using Vigilance.Service.UserManagement;
 
 namespace Vigilance.Web.Infrastructure
 {
-    public class DependencyRegster : IDependencyRegister
+    public class DependencyRegister : IDependencyRegister
     {
         public int Order
         {

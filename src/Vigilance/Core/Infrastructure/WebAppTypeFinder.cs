@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Web.Compilation;
 
-namespace Vigilance.Core.Infrastucture
+namespace Vigilance.Core.Infrastructure
 {
     public class WebAppTypeFinder : ITypeFinder
     {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Reflection;
 
-namespace Vigilance.Core.Infrastucture
+namespace Vigilance.Core.Infrastructure
 {
     public interface ITypeFinder
     {
