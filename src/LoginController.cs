@@ -16,12 +16,12 @@ namespace Vigilance.Web.Controllers
     public class LoginController : Controller
     {
         public readonly IUserService _userService;
-        public readonly IWorkContext _iWorkContext;
+        public readonly IWorkContext _workContext;
 
-        public LoginController(IUserService userService, IWorkContext iWorkContext)
+        public LoginController(IUserService userService, IWorkContext workContext)
         {
             _userService = userService;
-            _iWorkContext = iWorkContext;
+            _workContext = workContext;
         }
             
 
@@ -43,7 +43,7 @@ namespace Vigilance.Web.Controllers
 
         public string testAdUserDetail()
         {
-            return WindowsIdentity.GetCurrent().Name.ToString();            
+            return WindowsIdentity.GetCurrent().Name;            
         }
 
 
@@ -53,7 +53,6 @@ namespace Vigilance.Web.Controllers
             var principal = UserPrincipal.FindByIdentity(domain, WindowsIdentity.GetCurrent().Name);
 
             string result = "";
-            string AdValueStr = "";
             Type AdType = typeof(UserPrincipal);
             System.Reflection.PropertyInfo[] AdProp = AdType.GetProperties();
             
@@ -70,7 +69,6 @@ namespace Vigilance.Web.Controllers
             var principal = UserPrincipal.FindByIdentity(domain, WindowsIdentity.GetCurrent().Name);
 
             string result = "";
-            object AdValueStr = null;
             Type AdType = typeof(UserPrincipal);
             System.Reflection.PropertyInfo[] AdProp = AdType.GetProperties();
 
@@ -104,7 +102,7 @@ namespace Vigilance.Web.Controllers
                         Session["FullName"] = UserFound.FullName;
                         Session["UserId"] = UserFound.UserId;
                         Session["BranchCode"] = _userService.GetBranchCodeByBranchId(UserFound.BranchId ?? 0);
-                        _iWorkContext.AssignUserDataToWorkContext(UserFound);
+                        _workContext.AssignUserDataToWorkContext(UserFound);
 
                         if (Session["BranchCode"].ToString() == "101")
                         {
@@ -139,7 +137,7 @@ namespace Vigilance.Web.Controllers
                 Session["FullName"] = UserFound2.FullName;
                 Session["UserId"] = UserFound2.UserId;
                 Session["BranchCode"] = _userService.GetBranchCodeByBranchId(UserFound2.BranchId ?? 0);
-                _iWorkContext.AssignUserDataToWorkContext(UserFound2);
+                _workContext.AssignUserDataToWorkContext(UserFound2);
 
                 if (Session["BranchCode"].ToString() == "101")
                 {
