@@ -28,7 +28,7 @@ namespace Vigilance.Web.Controllers
                 string fileName = "DefaulterExcelTemplate.xlsx";
                 return File(fileBytes, "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", fileName);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
             }

@@ -130,8 +130,8 @@ namespace Vigilance.Web.Controllers
             System.Net.Http.HttpClient forgetclient = new HttpClient();
             forgetclient.DefaultRequestHeaders.Accept.Clear();
             forgetclient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            bool temp = forgetclient.GetAsync(Apiurl + "/Api/Employee/SetUserPwdByEmailId?emailId=" + HttpUtility.UrlEncode(Email)).Result.Content.ReadAsAsync<bool>().Result;
-            if (temp)
+            bool passwordReset = forgetclient.GetAsync(Apiurl + "/Api/Employee/SetUserPwdByEmailId?emailId=" + HttpUtility.UrlEncode(Email)).Result.Content.ReadAsAsync<bool>().Result;
+            if (passwordReset)
             {
                 ViewBag.pwdUpdatedMessage = "updatedPwd";
             }
@@ -148,8 +148,8 @@ namespace Vigilance.Web.Controllers
             System.Net.Http.HttpClient forgetclient = new HttpClient();
             forgetclient.DefaultRequestHeaders.Accept.Clear();
             forgetclient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
-            bool temp = forgetclient.GetAsync(Apiurl + "/Api/Employee/SetUserPwdByEmailId?emailId=" + HttpUtility.UrlEncode(Email)).Result.Content.ReadAsAsync<bool>().Result;
-            if (temp)
+            bool passwordReset = forgetclient.GetAsync(Apiurl + "/Api/Employee/SetUserPwdByEmailId?emailId=" + HttpUtility.UrlEncode(Email)).Result.Content.ReadAsAsync<bool>().Result;
+            if (passwordReset)
             {
                 ViewBag.pwdUpdatedMessage = "updatedPwd";
             }
