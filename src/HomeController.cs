@@ -94,10 +94,6 @@ namespace Vigilance.Web.Controllers
                 {
                     foreach (string scope in scopes)
                     {
-                        if (scope == "UserManagement")
-                        {
-                            return RedirectToAction("Manage", "UserManagement");
-                        }
                         if (scope == "StaticReports")
                         {
                             return RedirectToAction("Index", "QueryBuilder");
